@@ -1,0 +1,7 @@
+namespace UI.dengluzhuce
+{
+    public class UI_dengluzhuce
+    {
+        public static int currentSelectID;
+    }
+}

@@ -348,7 +348,7 @@ public class Driver : MonoBehaviour
                 sb.Append("wechatpay?");
 
             sb.Append("username=");
-            sb.Append(ServerDataManager.instance.mUserRoleInfo.Name);
+            sb.Append(WebUtility.UrlEncode(ServerDataManager.instance.mUserRoleInfo.Name));
             sb.Append("&playerid=");
             sb.Append(ServerDataManager.instance.mUserPlayerInfo.PlayerId.ToString());
             sb.Append("&product_id=");
@@ -381,6 +381,7 @@ public class Driver : MonoBehaviour
         StreamWriter writer = new StreamWriter(request.GetRequestStream(), Encoding.ASCII);
         writer.Write(postDataStr);
         writer.Flush();
+        writer.Close();
 
         HttpWebResponse response = (HttpWebResponse)request.GetResponse();
         string encoding = response.ContentEncoding;
@@ -390,6 +391,8 @@ public class Driver : MonoBehaviour
         }
         StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.GetEncoding(encoding));
         string retString = reader.ReadToEnd();
+        reader.Close();
+        response.Close();
 
         return retString;
     }
